@@ -8,7 +8,6 @@ using DataProvider;
 using BaseUtilsNew;
 
 using BrireTo.Order.Model;
-using BrireTo.Order.Manager.Define;
 namespace BrireTo.Order.Manager.Manager_Base
 {
     /// <summary>

@@ -1,9 +1,7 @@
 using Newtonsoft.Json;
 using BrireTo.Order.Model;
 using DataProvider;
-using CacheLibrary.List;
 using Newtonsoft.Json.Linq;
-using CacheLibrary.Lib;
 
 namespace BrireTo.Order.Manager.Manager_Base
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using DataProvider;
 using BrireTo.Order.Model;
-using WYDefine;
+using static BrireTo.Order.Manager.Manager_Base.WYDefine;
 
 namespace BrireTo.Order.Manager.Manager_Base
 {
