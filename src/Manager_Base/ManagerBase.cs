@@ -816,7 +816,7 @@ namespace BrireTo.Order.Manager.Manager_Base
             string m_AuthId = System.Web.HttpContext.Current.Request["m_AuthId"];
             if (string.IsNullOrEmpty(m_AuthId))
             {
-                m_AuthId = System.Web.HttpContext.Current.Request.Cookies["m_AuthId"] == null ? "" : System.Web.HttpContext.Current.Request.Cookies["m_AuthId"].ToString();
+                m_AuthId = System.Web.HttpContext.Current.Request.Cookies["m_AuthId"] == null ? "" : System.Web.HttpContext.Current.Request.Cookies["m_AuthId"].Value;
             }
             string gh = string.Empty;
             if (!string.IsNullOrEmpty(m_AuthId))
