@@ -48,12 +48,34 @@ namespace BrireTo.Order.Manager.Tests
                     domain.SetData(".appVPath", "/");
                     domain.SetData(".appPath", folder);
                 }
-                domain.DoCallBack(action);
+                domain.DoCallBack(new Callback() { Action = action }.Invoke);
             }
             finally
             {
                 AppDomain.Unload(domain);
                 Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// Brings a failure back from the other domain with its message (xunit's exceptions don't
+        /// cross domains).
+        /// </summary>
+        [Serializable]
+        class Callback
+        {
+            public CrossAppDomainDelegate Action;
+
+            public void Invoke()
+            {
+                try
+                {
+                    Action();
+                }
+                catch (Exception ex)
+                {
+                    throw new Exception(ex.ToString());
+                }
             }
         }
 
