@@ -120,7 +120,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         /// <returns></returns>
         public DataTable Get_WYDYLX_JRZJ(string LX)
         {
-            string SQL = "select ID,NAME,ZCTJBJ,MJLX,GLLX,DYLX,decode(DYLX,'0','摊位','1','临时产地'，'') TWLX from WY_DYLXDEF a where 1=1";
+            string SQL = "select ID,NAME,ZCTJBJ,MJLX,GLLX,DYLX,decode(DYLX,'0','摊位','1','临时产地','') TWLX from WY_DYLXDEF a where 1=1";
             if (!string.IsNullOrEmpty(LX))
             {
                 SQL += " AND DYLX  in(" + SqlInList(LX) + ")";
@@ -617,7 +617,7 @@ namespace BrireTo.Order.Manager.Manager_Base
             string xxstr = "";
             if (!string.IsNullOrEmpty(fdbh.Trim()))
             {
-                string SQL = "select DISTINCT SUBSTR(XSDDDM, 1, 3) AS XSDDDM from wy_xsdd where fdbh in （" + SqlInList(fdbh) + " )";
+                string SQL = "select DISTINCT SUBSTR(XSDDDM, 1, 3) AS XSDDDM from wy_xsdd where fdbh in (" + SqlInList(fdbh) + " )";
                 System.Data.DataTable dt = this.DataProvider.ExecuteTable(SQL);
 
                 foreach (System.Data.DataRow dr in dt.Rows)
