@@ -12,6 +12,7 @@ fi
 mode=$(mariadb -uroot -N -e 'select @@sql_mode, @@lower_case_table_names' 2>/dev/null || true)
 if [[ -n "$mode" && ( "$mode" != *ORACLE* || "$mode" != *1 ) ]]; then
   mariadb-admin -uroot shutdown
+  while mariadb-admin -uroot ping >/dev/null 2>&1; do sleep 1; done
   mode=""
 fi
 if [ -z "$mode" ]; then
