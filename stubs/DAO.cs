@@ -42,11 +42,10 @@ namespace DataProvider
 
         public int Update(object obj)
         {
-            PropertyInfo[] columns = obj.GetType().GetProperties().Where(p => !IsKey(p)).ToArray();
-            Dictionary<string, object> values = obj.GetType().GetProperties().ToDictionary(p => p.Name, p => p.GetValue(obj, null));
-            string sql = "update " + TableOf(obj) + " set " + string.Join(",", columns.Select(p => p.Name + "=@" + p.Name))
-                + Where(obj.GetType().GetProperties().Where(IsKey));
-            return provider.ExecuteNonQuery(sql, values);
+            PropertyInfo[] properties = obj.GetType().GetProperties();
+            string sql = "update " + TableOf(obj) + " set " + string.Join(",", properties.Where(p => !IsKey(p)).Select(p => p.Name + "=@" + p.Name))
+                + Where(properties.Where(IsKey));
+            return provider.ExecuteNonQuery(sql, properties.ToDictionary(p => p.Name, p => p.GetValue(obj, null)));
         }
 
         public int Delete(object obj)
@@ -58,7 +57,7 @@ namespace DataProvider
         public DataTable Select(object obj)
         {
             Dictionary<string, object> values = SetValues(obj);
-            return provider.ExecuteTable("select * from " + TableOf(obj) + Where(values.Keys) + OrderBy(obj), values);
+            return provider.ExecuteTable(SelectSql(obj, values), values);
         }
 
         public object SelectObject(object obj)
@@ -74,8 +73,7 @@ namespace DataProvider
         public object[] SelectList(int pageSize, int pageIndex, object obj)
         {
             Dictionary<string, object> values = SetValues(obj);
-            DataTable table = provider.ExecuteTable(pageSize, pageIndex, "select * from " + TableOf(obj) + Where(values.Keys) + OrderBy(obj), values);
-            return ToObjects(obj.GetType(), table);
+            return ToObjects(obj.GetType(), provider.ExecuteTable(pageSize, pageIndex, SelectSql(obj, values), values));
         }
 
         public int SelectCnt(object obj)
@@ -106,10 +104,13 @@ namespace DataProvider
             return " where 1=1" + string.Concat(columns.Select(c => " and " + c + "=@" + c));
         }
 
-        private static string OrderBy(object obj)
+        /// <summary>
+        /// The rows that match the set values, in the order of the keys.
+        /// </summary>
+        private static string SelectSql(object obj, Dictionary<string, object> values)
         {
             string[] keys = obj.GetType().GetProperties().Where(IsKey).Select(p => p.Name).ToArray();
-            return keys.Length == 0 ? "" : " order by " + string.Join(",", keys);
+            return "select * from " + TableOf(obj) + Where(values.Keys) + (keys.Length == 0 ? "" : " order by " + string.Join(",", keys));
         }
 
         private static Dictionary<string, object> SetValues(object obj)
