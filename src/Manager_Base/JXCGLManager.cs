@@ -490,7 +490,7 @@ namespace BrireTo.Order.Manager.Manager_Base
             strSql += " where A.DEPTID=B.DEPTID and substr(B.BMDM,1," + (2 * bmdmjb).ToString() + ")=C.BMDM  and A.JZRQ='" + dqrq + "' ";
             strSql += " group by C.BMDM,C.DEPT_NAME,A.XSSD1,A.XSSD2";
             strSql += " union ";
-            strSql += "select C.BMDM,C.DEPT_NAME,A.XSSD1,A.XSSD2,sum(A.XSJE) XSJE,sum(A.XSBS) XSBS,sum(A.XSJE) OLD_XSJE,sum(A.XSBS) OLD_XSBS,  ";
+            strSql += "select C.BMDM,C.DEPT_NAME,A.XSSD1,A.XSSD2,0 XSJE,0 XSBS,sum(A.XSJE) OLD_XSJE,sum(A.XSBS) OLD_XSBS,  ";
             strSql += " '' COMPARE ";
             strSql += " from REAL_XS_BMSDHZ A,BM B,BM C ";
             strSql += " where A.DEPTID=B.DEPTID and substr(B.BMDM,1," + (2 * bmdmjb).ToString() + ")=C.BMDM  and A.JZRQ='" + xsdbrq + "'";
@@ -514,7 +514,7 @@ namespace BrireTo.Order.Manager.Manager_Base
             strSql += " and B.BMDM=" + bmdm;
             strSql += " group by C.BMDM,C.DEPT_NAME,A.XSSD1,A.XSSD2";
             strSql += " union ";
-            strSql += "select C.BMDM,C.DEPT_NAME,A.XSSD1,A.XSSD2,sum(A.XSJE) XSJE,sum(A.XSBS) XSBS,sum(A.XSJE) OLD_XSJE,sum(A.XSBS) OLD_XSBS,  ";
+            strSql += "select C.BMDM,C.DEPT_NAME,A.XSSD1,A.XSSD2,0 XSJE,0 XSBS,sum(A.XSJE) OLD_XSJE,sum(A.XSBS) OLD_XSBS,  ";
             strSql += " '' COMPARE ";
             strSql += " from REAL_XS_BMSDHZ A,BM B,BM C ";
             strSql += " where A.DEPTID=B.DEPTID and substr(B.BMDM,1," + (2 * bmdmjb).ToString() + ")=C.BMDM  and A.JZRQ='" + xsdbrq + "'";
@@ -539,17 +539,17 @@ namespace BrireTo.Order.Manager.Manager_Base
             strSql += " '' COMPARE ";
             strSql += " from REAL_XS_BMSDHZ A,SPXX S,SPFL B ";
             strSql += " where  A.SP_ID=S.SP_ID and substr(S.SPFL,1," + spfljb + ")=B.SPFL and A.JZRQ='" + dqrq + "' ";
-            if (sBMLY != "-1")
+            if (sBMLY != "0")
             {
                 strSql += " and exists(select 1 from BM where BM.DEPTID=A.DEPTID and BM.BMDM in(" + sBMLY + "))";
             }
             strSql += " group by  B.SPFL,B.NAME,A.XSSD1,A.XSSD2";
             strSql += " union ";
-            strSql += "select B.SPFL,B.NAME SPFLMC,A.XSSD1,A.XSSD2,sum(A.XSJE) XSJE,sum(A.XSBS) XSBS,sum(A.XSJE) OLD_XSJE,sum(A.XSBS) OLD_XSBS,  ";
+            strSql += "select B.SPFL,B.NAME SPFLMC,A.XSSD1,A.XSSD2,0 XSJE,0 XSBS,sum(A.XSJE) OLD_XSJE,sum(A.XSBS) OLD_XSBS,  ";
             strSql += " '' COMPARE ";
             strSql += " from REAL_XS_BMSDHZ A,SPXX S,SPFL B ";
             strSql += " where A.SP_ID=S.SP_ID and substr(S.SPFL,1," + spfljb + ")=B.SPFL  and A.JZRQ='" + xsdbrq + "'";
-            if (sBMLY != "-1")
+            if (sBMLY != "0")
             {
                 strSql += " and exists(select 1 from BM where BM.DEPTID=A.DEPTID and BM.BMDM in(" + sBMLY + "))";
             }
@@ -573,18 +573,18 @@ namespace BrireTo.Order.Manager.Manager_Base
             strSql += " from REAL_XS_BMSDHZ A,SPXX S,SPFL B ";
             strSql += " where  A.SP_ID=S.SP_ID and substr(S.SPFL,1," + spfljb + ")=B.SPFL and A.JZRQ='" + dqrq + "' ";
             strSql += " and B.SPFL =" + spfl;
-            if (sBMLY != "-1")
+            if (sBMLY != "0")
             {
                 strSql += " and exists(select 1 from BM where BM.DEPTID=A.DEPTID and BM.BMDM in(" + sBMLY + "))";
             }
             strSql += " group by  B.SPFL,B.NAME,A.XSSD1,A.XSSD2";
             strSql += " union ";
-            strSql += "select B.SPFL,B.NAME SPFLMC,A.XSSD1,A.XSSD2,sum(A.XSJE) XSJE,sum(A.XSBS) XSBS,sum(A.XSJE) OLD_XSJE,sum(A.XSBS) OLD_XSBS,  ";
+            strSql += "select B.SPFL,B.NAME SPFLMC,A.XSSD1,A.XSSD2,0 XSJE,0 XSBS,sum(A.XSJE) OLD_XSJE,sum(A.XSBS) OLD_XSBS,  ";
             strSql += " '' COMPARE ";
             strSql += " from REAL_XS_BMSDHZ A,SPXX S,SPFL B ";
             strSql += " where A.SP_ID=S.SP_ID and substr(S.SPFL,1," + spfljb + ")=B.SPFL  and A.JZRQ='" + xsdbrq + "'";
             strSql += " and B.SPFL =" + spfl;
-            if (sBMLY != "-1")
+            if (sBMLY != "0")
             {
                 strSql += " and exists(select 1 from BM where BM.DEPTID=A.DEPTID and BM.BMDM in(" + sBMLY + "))";
             }
@@ -607,17 +607,17 @@ namespace BrireTo.Order.Manager.Manager_Base
             strSql += " '' COMPARE ";
             strSql += " from REAL_XS_BMSDHZ A,SPXX S,SPSB B ";
             strSql += " where  A.SP_ID=S.SP_ID and S.SB=B.SBID and A.JZRQ='" + dqrq + "' ";
-            if (sBMLY != "-1")
+            if (sBMLY != "0")
             {
                 strSql += " and exists(select 1 from BM where BM.DEPTID=A.DEPTID and BM.BMDM in(" + sBMLY + "))";
             }
             strSql += " group by S.SB,B.NAME,A.XSSD1,A.XSSD2 ";
             strSql += " union ";
-            strSql += "select S.SB SPSB,B.NAME SPSBMC,A.XSSD1,A.XSSD2,sum(A.XSJE) XSJE,sum(A.XSBS) XSBS,sum(A.XSJE) OLD_XSJE,sum(A.XSBS) OLD_XSBS,  ";
+            strSql += "select S.SB SPSB,B.NAME SPSBMC,A.XSSD1,A.XSSD2,0 XSJE,0 XSBS,sum(A.XSJE) OLD_XSJE,sum(A.XSBS) OLD_XSBS,  ";
             strSql += " '' COMPARE ";
             strSql += " from REAL_XS_BMSDHZ A,SPXX S,SPSB B ";
             strSql += " where A.SP_ID=S.SP_ID and S.SB=B.SBID and A.JZRQ='" + xsdbrq + "'";
-            if (sBMLY != "-1")
+            if (sBMLY != "0")
             {
                 strSql += " and exists(select 1 from BM where BM.DEPTID=A.DEPTID and BM.BMDM in(" + sBMLY + "))";
             }
@@ -641,19 +641,19 @@ namespace BrireTo.Order.Manager.Manager_Base
             strSql += " '' COMPARE ";
             strSql += " from REAL_XS_BMSDHZ A,SPXX S,SPSB B ";
             strSql += " where  A.SP_ID=S.SP_ID and S.SB=B.SBID and A.JZRQ='" + dqrq + "' ";
-            strSql += " and B.SPSB =" + sppp;
-            if (sBMLY != "-1")
+            strSql += " and B.SBID =" + sppp;
+            if (sBMLY != "0")
             {
                 strSql += " and exists(select 1 from BM where BM.DEPTID=A.DEPTID and BM.BMDM in(" + sBMLY + "))";
             }
             strSql += " group by S.SB,B.NAME,A.XSSD1,A.XSSD2 ";
             strSql += " union ";
-            strSql += "select S.SB SPSB,B.NAME SPSBMC,A.XSSD1,A.XSSD2,sum(A.XSJE) XSJE,sum(A.XSBS) XSBS,sum(A.XSJE) OLD_XSJE,sum(A.XSBS) OLD_XSBS,  ";
+            strSql += "select S.SB SPSB,B.NAME SPSBMC,A.XSSD1,A.XSSD2,0 XSJE,0 XSBS,sum(A.XSJE) OLD_XSJE,sum(A.XSBS) OLD_XSBS,  ";
             strSql += " '' COMPARE ";
             strSql += " from REAL_XS_BMSDHZ A,SPXX S,SPSB B ";
             strSql += " where A.SP_ID=S.SP_ID and S.SB=B.SBID and A.JZRQ='" + xsdbrq + "'";
-            strSql += " and B.SPSB =" + sppp;
-            if (sBMLY != "-1")
+            strSql += " and B.SBID =" + sppp;
+            if (sBMLY != "0")
             {
                 strSql += " and exists(select 1 from BM where BM.DEPTID=A.DEPTID and BM.BMDM in(" + sBMLY + "))";
             }
