@@ -67,7 +67,6 @@ namespace BrireTo.Order.Manager.Tests
             Settings.With("SERVER", ConfigurationManager.AppSettings["SERVER"] + ";", () =>
             {
                 string[] s = ConfigurationManager.AppSettings["SERVER"].TrimEnd(';').Split(',');
-                BaseClass.GetDataprovider(DbConnection.BFAPP);
                 Assert.Equal("data source= (DESCRIPTION =(ADDRESS_LIST =      (ADDRESS = (PROTOCOL = TCP)(HOST = " + s[0] + ")(PORT = " + s[1]
                     + ")))(CONNECT_DATA =      (SERVICE_NAME = " + s[2] + ")));user id=bfb2c;Password=bfb2c;Pooling=true;",
                     BaseClass.GetBFMALLOracleConnectionString(""));

@@ -40,20 +40,23 @@ namespace BrireTo.Order.Manager.Manager_Base
 
         public static void SetmAuthDbConnInfo(string companyCode, List<ConfigInfo> bfplatConfigInfo)
         {
-            if (mAuthDbConnInfo == null)
+            lock (lockObj)
             {
-                mAuthList = new List<string>();
-                mAuthDbConnInfo = new Dictionary<string, ConfigInfo>();
-            }
-            //如果只有一个账套，那么走过一次后，不再累加
-            if (mAuthList.Exists(o => { return o == companyCode; }))
-            {
-                return;
-            }
-            foreach (var item in bfplatConfigInfo)
-            {
-                mAuthList.Add(companyCode);
-                mAuthDbConnInfo.Add(companyCode + item.ID, item);
+                if (mAuthDbConnInfo == null)
+                {
+                    mAuthList = new List<string>();
+                    mAuthDbConnInfo = new Dictionary<string, ConfigInfo>();
+                }
+                //如果只有一个账套，那么走过一次后，不再累加
+                if (mAuthList.Exists(o => { return o == companyCode; }))
+                {
+                    return;
+                }
+                foreach (var item in bfplatConfigInfo)
+                {
+                    mAuthList.Add(companyCode);
+                    mAuthDbConnInfo.Add(companyCode + item.ID, item);
+                }
             }
         }
 
@@ -216,7 +219,13 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
             if (string.IsNullOrEmpty(companyCode))
             {
-                DbConnectionInfo dbrecode = DbConnInfo[420];
+                DbConnectionInfo dbrecode;
+                lock (lockObj)
+                {
+                    if (DbConnInfo == null)
+                        GetDataprovider(BrireTo.Order.Manager.Manager_Base.DbConnection.BFB2C);
+                    dbrecode = DbConnInfo[420];
+                }
                 string _connstr_Oracle = GetORACLEConnstr(dbrecode.dsn, dbrecode.mc, dbrecode.psw);
                 return  _connstr_Oracle;
             }
