@@ -82,21 +82,18 @@ namespace BrireTo.Order.Manager.Tests
         }
 
         [Fact]
-        public void LongSaveMainRegistersTheOpenBillAndDeleteListRemovesIt()
+        public void LongSaveMainRegistersNoSavedBillAgainAndDeleteListRemovesIt()
         {
             string jlbh = "";
-            Manager().SaveMain("0", new BillInfo() { JLBH = "123", MC = "丁" }, null, "M1", "G1", "3", "9", "J1", User, ref jlbh);
-            DataRow open = Db.Query("select * from DJZT where MSGID='M1' and JLBH='123'").Rows[0];
-            Assert.Equal("00000123", open["ZT"]);
-            Assert.Equal("9", open["DEPTID"]);
-            Assert.Equal("G1", open["CZYGRPID"]);
-            Assert.Equal("3", open["FDBH"]);
-            Assert.Equal("J1", open["JYFLID"]);
-            Assert.Single(Db.Query("select * from INFOCHANGE where MSGID='M1' and JLBH='123'").Rows);
+            Assert.True(Manager().SaveMain("0", new BillInfo() { JLBH = "102", MC = "丁" }, null, "M1", "G1", "3", "9", "J1", User, ref jlbh));
+            Assert.Equal("丁", Mc("102"));
+            Assert.Empty(Db.Query("select * from DJZT where MSGID='M1' and JLBH='102'").Rows);
+            Assert.Single(Db.Query("select * from INFOCHANGE where MSGID='M1' and JLBH='102'").Rows);
 
-            Assert.True(Manager().DeleteList("M1", new List<object>() { new BillInfo() { JLBH = "123" }, new BillInfo() { JLBH = "101" } }, User));
-            Assert.Null(Mc("123"));
+            Db.Exec("insert into DJZT (MSGID,JLBH,ZT) values ('M1','101','00000101')");
+            Assert.True(Manager().DeleteList("M1", new List<object>() { new BillInfo() { JLBH = "101" }, new BillInfo() { JLBH = "102" } }, User));
             Assert.Null(Mc("101"));
+            Assert.Null(Mc("102"));
             Assert.Empty(Db.Query("select * from DJZT where MSGID='M1'").Rows);
         }
 

@@ -576,7 +576,7 @@ namespace BrireTo.Order.Manager.Manager_Base
                     iResult = dao.Insert(info);
                 }
             }
-            if (!string.IsNullOrEmpty(MSGID))
+            if (isFirstBill && !string.IsNullOrEmpty(MSGID))
             {
                 string zt = (Convert.ToInt32(JLBH) + 100000000).ToString().Substring(1);
                 manager.IncDJZTCount(MSGID, JLBH, zt, DEPTID, CZYGRPID, FDBH, JYFLID);
@@ -691,7 +691,7 @@ namespace BrireTo.Order.Manager.Manager_Base
             bool rst = true;
             List<object> pl = new List<object>(list.ToArray());
             pl.Reverse();
-            foreach (object item in list)
+            foreach (object item in pl)
             {
                 dao.Delete(item);
             }
