@@ -10,13 +10,13 @@ namespace BrireTo.Order.Manager.Tests
         public void EachNameInBothForms()
         {
             Assert.Equal("租赁合同", HTLBNAME(HTLB.HTLB_ZLHT));
-            Assert.Equal("HTLB_ZLHT", HTLBNAME("5"));
-            Assert.Equal("合作", STATUSNAME(HTLB.HTLB_LYHT));
-            Assert.Equal("计划", STATUSNAME("1"));
-            Assert.Equal("终止", HTZTNAME(HTLB.HTLB_ZLHT));
+            Assert.Equal("租赁合同", HTLBNAME("5"));
+            Assert.Equal("合作", STATUSNAME(STATUS.STATUS_DQ));
+            Assert.Equal("终止", STATUSNAME("4"));
+            Assert.Equal("终止", HTZTNAME(HTZT.HTZT_ZZ));
             Assert.Equal("启动", HTZTNAME("3"));
             Assert.Equal("租金", SFXMNAME(SFXMID.SFXMID_ZJ));
-            Assert.Equal("临时场地费", SFXMNAME("1002"));
+            Assert.Equal("提成租金", SFXMNAME("1010"));
             Assert.Equal("租金比率", SFFSNAME(SFFS.SFFSSTATUS_ZJBL));
             Assert.Equal("每平米单价", SFFSNAME("3"));
             Assert.Equal("预付款", KFLXNAME(FKLX.FKLX_YFK));
@@ -46,7 +46,7 @@ namespace BrireTo.Order.Manager.Tests
             Assert.Equal("允许负库存销售", typeFKCXSNAME(typeFKCXS.FKC_FKC));
             Assert.Equal("允许限量负库存销售", typeFKCXSNAME("-2"));
             Assert.Equal("确认", BXDZTNAME(BXDZT.HTLB_QR));
-            Assert.Equal("HTLB_PG", BXDZTNAME("1"));
+            Assert.Equal("派工", BXDZTNAME("1"));
             Assert.Equal("月账期付款", JsffTypeName(JsffType.JSFF_YZQFK));
             Assert.Equal("其他付款方法", JsffTypeName("4"));
             Assert.Equal("审核", WxdStatusTypeName(WxdStatusType.WXD_SH));

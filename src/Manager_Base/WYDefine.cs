@@ -153,10 +153,10 @@ namespace BrireTo.Order.Manager.Manager_Base
         /// </summary>
         public static string HTLBNAME(string id)
         {
-            // This overload returns the enum member name for the number, not the Chinese display
-            // name. For example, "5" gives "HTLB_ZLHT". int.Parse throws on null, on non-numeric
-            // text and on values outside the Int32 range. A number with no member gives null.
-            return System.Enum.GetName(typeof(HTLB), int.Parse(id));
+            InitHTLBName();
+            // int.Parse throws on null, on non-numeric text and on values outside the Int32 range.
+            // A number with no member gives a null key and throws.
+            return _hTLBName[System.Enum.GetName(typeof(HTLB), int.Parse(id))];
         }
         /// <summary>
         /// 合同状态
@@ -170,8 +170,7 @@ namespace BrireTo.Order.Manager.Manager_Base
             STATUS_ZZ = 4
         }
         /// <summary>
-        /// This table is keyed by STATUS member names. STATUS_ZZ (4) is defined but is never added,
-        /// so looking up 4 throws KeyNotFoundException.
+        /// This table is keyed by STATUS member names.
         /// </summary>
         private static Dictionary<string, string> _STATUSName = null;
         /// <summary>
@@ -189,20 +188,18 @@ namespace BrireTo.Order.Manager.Manager_Base
                 _STATUSName.Add(Enum.GetName(typeof(STATUS), STATUS.STATUS_YSH), "计划");
                 _STATUSName.Add(Enum.GetName(typeof(STATUS), STATUS.STATUS_YSP), "洽谈");
                 _STATUSName.Add(Enum.GetName(typeof(STATUS), STATUS.STATUS_DQ), "合作");
+                _STATUSName.Add(Enum.GetName(typeof(STATUS), STATUS.STATUS_ZZ), "终止");
             }
         }
         /// <summary>
         /// 合同状态
         /// </summary>
-        public static string STATUSNAME(HTLB htlb)
+        public static string STATUSNAME(STATUS htlb)
         {
             string retn = "";
             InitSTATUSName();
             if (_STATUSName != null && _STATUSName.Count > 0)
             {
-                // The HTLB argument is cast by its number into STATUS. For example, HTLB_LYHT (3)
-                // resolves to STATUS_DQ. Any HTLB value above 4 has no STATUS name and throws
-                // here.
                 retn = _STATUSName[System.Enum.GetName(typeof(STATUS), htlb)];
             }
             return retn;
@@ -260,14 +257,12 @@ namespace BrireTo.Order.Manager.Manager_Base
         /// <summary>
         /// 合同状态
         /// </summary>
-        public static string HTZTNAME(HTLB htlb)
+        public static string HTZTNAME(HTZT htlb)
         {
             string retn = "";
             InitHTZTName();
             if (_hTZTName != null && _hTZTName.Count > 0)
             {
-                // The HTLB argument is read by its number as an HTZT value. For example, HTLB_ZLHT
-                // (5) resolves to HTZT_ZZ. HTLB values above 8 have no HTZT name and throw.
                 retn = _hTZTName[System.Enum.GetName(typeof(HTZT), htlb)];
             }
             return retn;
@@ -309,8 +304,8 @@ namespace BrireTo.Order.Manager.Manager_Base
             SFXMID_TCWYF = 1100
         }
         /// <summary>
-        /// SFXMID_TCZJ and SFXMID_TCWYF are not added to this table, so only the members listed in
-        /// InitSFXMName have display names.
+        /// SFXMID_TCWYF has the number of SFXMID_SY and is not added to this table: Enum.GetName
+        /// gives one name for 1100.
         /// </summary>
         private static Dictionary<string, string> _sfxmName = null;
         /// <summary>
@@ -336,6 +331,7 @@ namespace BrireTo.Order.Manager.Manager_Base
                 _sfxmName.Add(Enum.GetName(typeof(SFXMID), SFXMID.SFXMID_BZJTK2), "履约保证金头款2");
                 _sfxmName.Add(Enum.GetName(typeof(SFXMID), SFXMID.SFXMID_XSD), "销售返款单");
                 _sfxmName.Add(Enum.GetName(typeof(SFXMID), SFXMID.SFXMID_SY), "收益");
+                _sfxmName.Add(Enum.GetName(typeof(SFXMID), SFXMID.SFXMID_TCZJ), "提成租金");
             }
         }
         /// <summary>
@@ -1255,9 +1251,8 @@ namespace BrireTo.Order.Manager.Manager_Base
         /// </summary>
         public static string BXDZTNAME(string id)
         {
-            // Like HTLBNAME(string), this overload returns the member name, for example "HTLB_PG"
-            // for "1", not the display text. A number with no member returns null.
-            return System.Enum.GetName(typeof(BXDZT), int.Parse(id));
+            InitBXDZTName();
+            return _BXDZTName[System.Enum.GetName(typeof(BXDZT), int.Parse(id))];
         }
 
 
