@@ -450,7 +450,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         public DataTable Get_SKJE(string sktno)
         {
             string strSql = "";
-            string strJzrq = DateTime.Today.ToShortDateString();
+            string strJzrq = DateTime.Today.ToString("yyyy-MM-dd");
             if (string.IsNullOrEmpty(sktno))
             {
                 strSql = " select 0 code,'合计' as name, '' skje from dual";
@@ -472,7 +472,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         /// <returns></returns>
         public DataTable SumSKJE(string sktno)
         {
-            string strSql = "select sum(m.SKJE) skje from XSJL x, XSJLM m where x.SKTNO=m.SKTNO and x.JLBH=m.JLBH and x.JZRQ= to_date('" + DateTime.Today.ToShortDateString() + "','yyyy-mm-dd') and x.JYSJ>to_date('" + DateTime.Today.ToShortDateString() + " 00:00:00','yyyy-MM-dd HH24:mi:ss') and x.sktno ='" + SqlText(sktno) + "'";
+            string strSql = "select sum(m.SKJE) skje from XSJL x, XSJLM m where x.SKTNO=m.SKTNO and x.JLBH=m.JLBH and x.JZRQ= to_date('" + DateTime.Today.ToString("yyyy-MM-dd") + "','yyyy-mm-dd') and x.JYSJ>to_date('" + DateTime.Today.ToString("yyyy-MM-dd") + " 00:00:00','yyyy-MM-dd HH24:mi:ss') and x.sktno ='" + SqlText(sktno) + "'";
             return DataProvider.ExecuteTable(strSql);
         }
 
