@@ -77,7 +77,6 @@ namespace BrireTo.Order.Manager.Manager_Base
             {
                 try
                 {
-                    BaseUtilsNew.Security sec = new BaseUtilsNew.Security();
                     companyCode = BaseUtilsNew.DES.DesDecrypt(strCompanyCode.Replace("#", ""), "DES_KEY_PLACEHOLDER").Split('#')[0];
                 }
                 catch
@@ -94,9 +93,9 @@ namespace BrireTo.Order.Manager.Manager_Base
         /// <param name="dbname"></param>
         /// <param name="companyCode"></param>
         /// <returns></returns>
-        public static DataProvider.IDataProvider GetDataprovider(BrireTo.Order.Manager.Manager_Base.DbConnection dbname, string companyCode = "")
+        public static DataProvider.IDataProvider GetDataprovider(DbConnection dbname, string companyCode = "")
         {
-            if (dbname == BrireTo.Order.Manager.Manager_Base.DbConnection.BFAPP)
+            if (dbname == DbConnection.BFAPP)
             {
                 companyCode = "";
             }
@@ -104,7 +103,7 @@ namespace BrireTo.Order.Manager.Manager_Base
             if (string.IsNullOrEmpty(companyCode))
             {
                 bool isSaasVersion = System.Configuration.ConfigurationManager.AppSettings["IsSaasVersion"] != null &&
-                    "TRUE".Equals(System.Configuration.ConfigurationManager.AppSettings["IsSaasVersion"].ToString().ToUpper());
+                    "TRUE".Equals(System.Configuration.ConfigurationManager.AppSettings["IsSaasVersion"].ToUpper());
                 if (isSaasVersion)
                 {
                     return null;
@@ -120,11 +119,10 @@ namespace BrireTo.Order.Manager.Manager_Base
                         DbConnInfo = new Dictionary<int, DbConnectionInfo>();
                         string server = ConfigurationManager.AppSettings["SERVER"];
                         string sysid = ConfigurationManager.AppSettings["sysid"];
-                        Type type = Type.GetType(providerName + ",DataProvider");
 
-                        if (DbConnInfo.ContainsKey(-1))
-                            DbConnInfo.Remove(-1);
-                        DbConnInfo.Add(-1, new DbConnectionInfo() { dsn = server, mc = System.Configuration.ConfigurationManager.AppSettings["APPUSER"], psw = System.Configuration.ConfigurationManager.AppSettings["APPPWD"] });
+                        if (DbConnInfo.ContainsKey((int)DbConnection.BFAPP))
+                            DbConnInfo.Remove((int)DbConnection.BFAPP);
+                        DbConnInfo.Add((int)DbConnection.BFAPP, new DbConnectionInfo() { dsn = server, mc = System.Configuration.ConfigurationManager.AppSettings["APPUSER"], psw = System.Configuration.ConfigurationManager.AppSettings["APPPWD"] });
 
                         DataProvider.IDataProvider dbRight = InitProvider(new DataProviderConfigInfo()
                         {
@@ -143,23 +141,23 @@ namespace BrireTo.Order.Manager.Manager_Base
                             PWD = sysInfo.PWD,
                             providerName = providerName
                         });
-                        if (DbConnInfo.ContainsKey(0))
-                            DbConnInfo.Remove(0);
-                        DbConnInfo.Add(0, new DbConnectionInfo() { dsn = server, mc = sysInfo.MC, psw = sysInfo.PWD });
+                        if (DbConnInfo.ContainsKey((int)DbConnection.BFPUB))
+                            DbConnInfo.Remove((int)DbConnection.BFPUB);
+                        DbConnInfo.Add((int)DbConnection.BFPUB, new DbConnectionInfo() { dsn = server, mc = sysInfo.MC, psw = sysInfo.PWD });
 
                         SYSTEMINFOInfo appsystemInfo = bfappManager.GetSysteminfo(sysid);
-                        if (DbConnInfo.ContainsKey(420))
-                            DbConnInfo.Remove(420);
-                        DbConnInfo.Add(420, new DbConnectionInfo() { dsn = server, mc = appsystemInfo.MC, psw = appsystemInfo.PWD });
+                        if (DbConnInfo.ContainsKey((int)DbConnection.BFB2C))
+                            DbConnInfo.Remove((int)DbConnection.BFB2C);
+                        DbConnInfo.Add((int)DbConnection.BFB2C, new DbConnectionInfo() { dsn = server, mc = appsystemInfo.MC, psw = appsystemInfo.PWD });
                     }
 
-                    DbConnectionInfo dbrecode = DbConnInfo[(int)dbname];
+                    DbConnectionInfo dbRecord = DbConnInfo[(int)dbname];
 
                     dataprovider = InitProvider(new DataProviderConfigInfo()
                     {
-                        connStr = dbrecode.dsn,
-                        USER = dbrecode.mc,
-                        PWD = dbrecode.psw,
+                        connStr = dbRecord.dsn,
+                        USER = dbRecord.mc,
+                        PWD = dbRecord.psw,
                         providerName = providerName,
                         isSaasVersion = false
                     });
@@ -170,7 +168,7 @@ namespace BrireTo.Order.Manager.Manager_Base
             }
             else
             {
-                ConfigInfo baseSysInfo = mAuthDbConnInfo[companyCode + ((int)(dbname)).ToString()];
+                ConfigInfo baseSysInfo = mAuthDbConnInfo[companyCode + ((int)dbname).ToString()];
                 string providerName = string.Empty;
                 if (baseSysInfo.DB_TYPE == "0")
                 {
@@ -219,20 +217,19 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
             if (string.IsNullOrEmpty(companyCode))
             {
-                DbConnectionInfo dbrecode;
+                DbConnectionInfo dbRecord;
                 lock (lockObj)
                 {
                     if (DbConnInfo == null)
-                        GetDataprovider(BrireTo.Order.Manager.Manager_Base.DbConnection.BFB2C);
-                    dbrecode = DbConnInfo[420];
+                        GetDataprovider(DbConnection.BFB2C);
+                    dbRecord = DbConnInfo[(int)DbConnection.BFB2C];
                 }
-                string _connstr_Oracle = GetORACLEConnstr(dbrecode.dsn, dbrecode.mc, dbrecode.psw);
-                return  _connstr_Oracle;
+                return GetORACLEConnstr(dbRecord.dsn, dbRecord.mc, dbRecord.psw);
             }
             else
             {
                 string _connstr_Oracle = string.Empty;
-                ConfigInfo baseSysInfo = mAuthDbConnInfo[companyCode + 420.ToString()];
+                ConfigInfo baseSysInfo = mAuthDbConnInfo[companyCode + ((int)DbConnection.BFB2C).ToString()];
                 if (baseSysInfo.DB_TYPE == "5" || baseSysInfo.DB_TYPE == "4")
                 {
                     _connstr_Oracle = baseSysInfo.CONN_STR + ";password=" + baseSysInfo.PWD + ";SearchPath=" + baseSysInfo.MC;
@@ -359,8 +356,6 @@ namespace BrireTo.Order.Manager.Manager_Base
                 
                if (providerName.ToLower().Contains("polardboracleprovider") || providerName.ToLower().Contains("postgresqldataprovider"))
                 {
-                    string _pool = System.Configuration.ConfigurationManager.AppSettings["POOL"];
-
                     //登录用户名与实际数据库用户名可能不一致
                     string login_user = System.Configuration.ConfigurationManager.AppSettings["LOGINUSER"];
                     if (String.IsNullOrEmpty(login_user))
@@ -376,7 +371,7 @@ namespace BrireTo.Order.Manager.Manager_Base
                     strConn += "Port=" + host_port + ";";
                     strConn += "Database=" + host_sid + ";";
                     strConn += "User Id=" + login_user + ";";
-                    strConn += "Password=" + dataProviderConfigInfo.PWD + ";"; ;
+                    strConn += "Password=" + dataProviderConfigInfo.PWD + ";";
                     strConn += "SearchPath=" + dataProviderConfigInfo.USER + ";";
                 }
                 else if (providerName.ToLower().Contains("mysql"))
@@ -413,10 +408,8 @@ namespace BrireTo.Order.Manager.Manager_Base
                 }
             }
 
-            DataProvider.IDataProvider dp;
             ConstructorInfo cif = type.GetConstructor(new Type[] { typeof(string) });
-            dp = (DataProvider.IDataProvider)cif.Invoke(new string[] { strConn });//反射创建对象
-            return dp;
+            return (DataProvider.IDataProvider)cif.Invoke(new string[] { strConn });//反射创建对象
         }
         public static ManagerBase GetManager(Type typeManager, DataProvider.IDataProvider DB)
         {
