@@ -19,13 +19,13 @@ namespace BrireTo.Order.Manager
         public const string DJ_Exec = "1";
 
         /// <summary>
-        /// 迁单 2
+        /// 启动 2
         /// </summary>
         public const string DJ_Qd = "2";
 
 
         /// <summary>
-        /// 撤回 3
+        /// 终止 3
         /// </summary>
         public const string DJ_Zz = "3";
 

@@ -31,7 +31,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         protected CacheLibrary.CacheLib Cache = new CacheLibrary.CacheLib();
 
         /// <summary>
-        /// 店麻线
+        /// 合同的分店编号
         /// </summary>
         public string ContractFDBH = "0";
 
@@ -149,7 +149,7 @@ namespace BrireTo.Order.Manager.Manager_Base
             this.DataProvider.ExecuteNonQuery(sql, null);
             //获取新前缀为4条码
             string cmdTxt = "select rec_num from bhzt where tblname='" + TblName + "'";
-            return (this.DataProvider.ExecuteTable(cmdTxt)).Rows[0][0].ToString();
+            return this.DataProvider.ExecuteTable(cmdTxt).Rows[0][0].ToString();
         }
 
         /// <summary>
@@ -174,10 +174,8 @@ namespace BrireTo.Order.Manager.Manager_Base
         public string GetPYM(string str)
         {
             string rst = "";
-            char c;
-            foreach (char cTemp in str)
+            foreach (char c in str)
             {
-                c = cTemp;
                 //阿拉伯数字
                 if (c >= '0' && c <= '9')
                 {
@@ -191,9 +189,7 @@ namespace BrireTo.Order.Manager.Manager_Base
                 //中文汉字
                 else if (c != ' ' && c >= 0x4e00 && c <= 0x9fa5)
                 {
-                    string c1 = c.ToString();
-
-                    rst += GetPYChar(c1);
+                    rst += GetPYChar(c.ToString());
                 }
             }
             if (rst.Length > 5)
@@ -205,8 +201,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         }
         private string GetPYChar(string c)
         {
-            byte[] array = new byte[2];
-            array = System.Text.Encoding.Default.GetBytes(c);
+            byte[] array = System.Text.Encoding.Default.GetBytes(c);
             int i = array[0] * 256 + array[1];
             if (i < 0xB0A1) return "_";
             if (i < 0xB0C5) return "a";
@@ -327,7 +322,6 @@ namespace BrireTo.Order.Manager.Manager_Base
                 var b = (DateTime)rqlist[i].JSRQ;
                 string akey = rqlist[i].KEY;
                 var c = (DateTime)rqlist[i + 1].KSRQ;
-                var d = (DateTime)rqlist[i + 1].KSRQ;
                 string bkey = rqlist[i + 1].KEY;
                 if (b.AddDays(1).Date != c.Date)
                 {
@@ -446,11 +440,11 @@ namespace BrireTo.Order.Manager.Manager_Base
                     {
                         if (!string.IsNullOrEmpty(bhzt))
                         {
-                            JLBH = this.UpdateBHZT(bhzt).ToString();
+                            JLBH = this.UpdateBHZT(bhzt);
                         }
                         else
                         {
-                            JLBH = this.UpdateBHZT(tableName).ToString();
+                            JLBH = this.UpdateBHZT(tableName);
                         }
                         att.SetValue(info, JLBH, null);
                         isFirstBill = true;
@@ -541,11 +535,11 @@ namespace BrireTo.Order.Manager.Manager_Base
                     {
                         if (!string.IsNullOrEmpty(bhzt))
                         {
-                            JLBH = this.UpdateBHZT(bhzt).ToString();
+                            JLBH = this.UpdateBHZT(bhzt);
                         }
                         else
                         {
-                            JLBH = this.UpdateBHZT(tableName).ToString();
+                            JLBH = this.UpdateBHZT(tableName);
                         }
                         att.SetValue(info, JLBH, null);
                         isFirstBill = true;
@@ -680,7 +674,7 @@ namespace BrireTo.Order.Manager.Manager_Base
             return this.DeleteList("", list, CurrentUsr);
         }
         /// <summary>
-        /// 批量按理
+        /// 批量删除
         /// </summary>
         /// <param name="MSGID"></param>
         /// <param name="list"></param>
@@ -787,14 +781,12 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
 
             int allLength = code.Length;
-            string rule = levelrule;
 
             int tempLength = 0;
             int level = -1 ;
-            for (int i = 0; i < rule.Length; i++)
+            for (int i = 0; i < levelrule.Length; i++)
             {
-                int tempA = int.Parse(rule[i].ToString());
-                tempLength = tempLength + tempA;
+                tempLength = tempLength + int.Parse(levelrule[i].ToString());
                 if (allLength == tempLength)
                 {
                     level = ++i;
@@ -907,9 +899,7 @@ namespace BrireTo.Order.Manager.Manager_Base
 
         public int GetListCnt<T>(T obj) where T : class
         {
-            int cnt = 0;
-            cnt = dao.SelectCnt(obj);
-            return cnt;
+            return dao.SelectCnt(obj);
         }
 
         public T GetObject<T>(T obj) where T : class
@@ -932,30 +922,23 @@ namespace BrireTo.Order.Manager.Manager_Base
             {
                 ret = true;
             }
-            return ret; ;
+            return ret;
         }
 
         public int InsertObject<T>(T obj) where T : class
         {
-
-            int returnValue = 0;
             DataProvider.DAO dao = _dataProvider.GetDao();
-            returnValue = dao.Insert(obj);
-            return returnValue;
+            return dao.Insert(obj);
         }
 
         public int UpdateObject<T>(T obj) where T : class
         {
-            int returnValue = 0;
-            returnValue = dao.Update(obj);
-            return returnValue;
+            return dao.Update(obj);
         }
 
         public int DeleteObject<T>(T obj) where T : class
         {
-            int returnValue = 0;
-            returnValue = dao.Delete(obj);
-            return returnValue;
+            return dao.Delete(obj);
         }
 
         public bool IsExistRturnStatus<T>(T info, ref string status) where T : class
@@ -985,27 +968,27 @@ namespace BrireTo.Order.Manager.Manager_Base
             {
                 status = dt.Rows[0]["status"].ToString();
 
-                if (type == "0" && status == "1")
+                if (type == DjHandle.DJ_Save && status == "1")
                 {
                     msg = "该单据已审核,不能修改保存。";
                     return false;
                 }
-                else if (type == "-1" && status == "1")
+                else if (type == DjHandle.DJ_Del && status == "1")
                 {
                     msg = "该单据已审核,不能删除。";
                     return false;
                 }
-                else if (type == "1" && status == "1")
+                else if (type == DjHandle.DJ_Exec && status == "1")
                 {
                     msg = "该单据已审核,不能再次审核。";
                     return false;
                 }
-                else if (type == "2" && status == "2")
+                else if (type == DjHandle.DJ_Qd && status == "2")
                 {
                     msg = "该单据已启动,不能再次启动。";
                     return false;
                 }
-                else if (type == "3" && status == "3")
+                else if (type == DjHandle.DJ_Zz && status == "3")
                 {
                     msg = "该单据已终止,不能再次终止。";
                     return false;
@@ -1017,27 +1000,27 @@ namespace BrireTo.Order.Manager.Manager_Base
             }
             else
             {
-                if (type == "0")
+                if (type == DjHandle.DJ_Save)
                 {
                     msg = "该单据不存在或已被删除,不能保存。";
                     return false;
                 }
-                else if (type == "-1")
+                else if (type == DjHandle.DJ_Del)
                 {
                     msg = "该单据已删除,不能再次删除。";
                     return false;
                 }
-                else if (type == "1")
+                else if (type == DjHandle.DJ_Exec)
                 {
                     msg = "该单据已删除,不能审核。";
                     return false;
                 }
-                else if (type == "2")
+                else if (type == DjHandle.DJ_Qd)
                 {
                     msg = "该单据已删除,不能启动。";
                     return false;
                 }
-                else if (type == "3")
+                else if (type == DjHandle.DJ_Zz)
                 {
                     msg = "该单据已删除,不能启动。";
                     return false;
