@@ -194,13 +194,13 @@ namespace BrireTo.Order.Manager.Manager_Base
         /// <summary>
         /// 合同状态
         /// </summary>
-        public static string STATUSNAME(STATUS htlb)
+        public static string STATUSNAME(STATUS status)
         {
             string retn = "";
             InitSTATUSName();
             if (_STATUSName != null && _STATUSName.Count > 0)
             {
-                retn = _STATUSName[System.Enum.GetName(typeof(STATUS), htlb)];
+                retn = _STATUSName[System.Enum.GetName(typeof(STATUS), status)];
             }
             return retn;
         }
@@ -212,8 +212,7 @@ namespace BrireTo.Order.Manager.Manager_Base
             InitSTATUSName();
             // The text must parse as an int. A number with no STATUS member gives a null key and
             // throws. A member missing from the table throws KeyNotFoundException.
-            string retn = _STATUSName[System.Enum.GetName(typeof(STATUS), int.Parse(id))];
-            return retn;
+            return _STATUSName[System.Enum.GetName(typeof(STATUS), int.Parse(id))];
         }
 
         /// <summary>
@@ -257,13 +256,13 @@ namespace BrireTo.Order.Manager.Manager_Base
         /// <summary>
         /// 合同状态
         /// </summary>
-        public static string HTZTNAME(HTZT htlb)
+        public static string HTZTNAME(HTZT htzt)
         {
             string retn = "";
             InitHTZTName();
             if (_hTZTName != null && _hTZTName.Count > 0)
             {
-                retn = _hTZTName[System.Enum.GetName(typeof(HTZT), htlb)];
+                retn = _hTZTName[System.Enum.GetName(typeof(HTZT), htzt)];
             }
             return retn;
         }
@@ -275,8 +274,7 @@ namespace BrireTo.Order.Manager.Manager_Base
             InitHTZTName();
             // Valid input is "0" to "8". Anything else throws, either from int.Parse or from the
             // null or missing key.
-            string retn = _hTZTName[System.Enum.GetName(typeof(HTZT), int.Parse(id))];
-            return retn;
+            return _hTZTName[System.Enum.GetName(typeof(HTZT), int.Parse(id))];
         }
 
         /// <summary>
@@ -358,8 +356,7 @@ namespace BrireTo.Order.Manager.Manager_Base
             InitSFXMName();
             // The number text is parsed and then mapped back to a member name. An unknown code
             // throws instead of returning an empty string.
-            string retn = _sfxmName[System.Enum.GetName(typeof(SFXMID), int.Parse(id))];
-            return retn;
+            return _sfxmName[System.Enum.GetName(typeof(SFXMID), int.Parse(id))];
         }
         /// <summary>
         ///  收费方式
@@ -397,13 +394,13 @@ namespace BrireTo.Order.Manager.Manager_Base
         /// <summary>
         /// 收费方式
         /// </summary>
-        public static string SFFSNAME(SFFS htlb)
+        public static string SFFSNAME(SFFS sffs)
         {
             string retn = "";
             InitSFFSName();
             if (_SFFSName != null && _SFFSName.Count > 0)
             {
-                retn = _SFFSName[System.Enum.GetName(typeof(SFFS), htlb)];
+                retn = _SFFSName[System.Enum.GetName(typeof(SFFS), sffs)];
             }
             return retn;
         }
@@ -414,8 +411,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
             InitSFFSName();
             // Valid input is "0" to "3". Anything else throws.
-            string retn = _SFFSName[System.Enum.GetName(typeof(SFFS), int.Parse(id))];
-            return retn;
+            return _SFFSName[System.Enum.GetName(typeof(SFFS), int.Parse(id))];
         }
 
         /// <summary>
@@ -457,7 +453,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         /// <summary>
         /// 费款名称
         /// </summary>
-        public static string KFLXNAME(FKLX fklb)
+        public static string KFLXNAME(FKLX fklx)
         {
             string retn = "";
             InitFKLXName();
@@ -465,7 +461,7 @@ namespace BrireTo.Order.Manager.Manager_Base
             {
                 // The method name spells KFLX while the enum and table use FKLX. Callers must use
                 // KFLXNAME.
-                retn = _FKLXName[System.Enum.GetName(typeof(FKLX), fklb)];
+                retn = _FKLXName[System.Enum.GetName(typeof(FKLX), fklx)];
             }
             return retn;
         }
@@ -476,8 +472,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
             InitFKLXName();
             // Valid input is "1" to "6". Anything else throws.
-            string retn = _FKLXName[System.Enum.GetName(typeof(FKLX), int.Parse(id))];
-            return retn;
+            return _FKLXName[System.Enum.GetName(typeof(FKLX), int.Parse(id))];
         }
 
 
@@ -530,8 +525,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
             InitJFDZTName();
             // Valid input is "0", "1" or "3".
-            string retn = _JFDZTName[System.Enum.GetName(typeof(JFDZT), int.Parse(jfdzt))];
-            return retn;
+            return _JFDZTName[System.Enum.GetName(typeof(JFDZT), int.Parse(jfdzt))];
         }
 
         /// <summary>
@@ -573,13 +567,13 @@ namespace BrireTo.Order.Manager.Manager_Base
         /// <summary>
         /// 收费项目类别
         /// </summary>
-        public static string SFXMLBNAME(SFXMLB fklb)
+        public static string SFXMLBNAME(SFXMLB sfxmlb)
         {
             string retn = "";
             InitSFXMLBName();
             if (_SFXMLBName != null && _SFXMLBName.Count > 0)
             {
-                retn = _SFXMLBName[System.Enum.GetName(typeof(SFXMLB), fklb)];
+                retn = _SFXMLBName[System.Enum.GetName(typeof(SFXMLB), sfxmlb)];
             }
             return retn;
         }
@@ -590,8 +584,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
             InitSFXMLBName();
             // Valid input is "0" to "5".
-            string retn = _SFXMLBName[System.Enum.GetName(typeof(SFXMLB), int.Parse(id))];
-            return retn;
+            return _SFXMLBName[System.Enum.GetName(typeof(SFXMLB), int.Parse(id))];
         }
         /// <summary>
         /// 单元类型
@@ -647,8 +640,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
             InitDYLXName();
             // Valid input is "0" to "4".
-            string retn = _DYLXName[System.Enum.GetName(typeof(DYLX), int.Parse(dylx))];
-            return retn;
+            return _DYLXName[System.Enum.GetName(typeof(DYLX), int.Parse(dylx))];
         }
 
 
@@ -706,8 +698,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
             InitSBZTName();
             // Valid input is "0" to "4".
-            string retn = _SBZTName[System.Enum.GetName(typeof(SBZT), int.Parse(sbzt))];
-            return retn;
+            return _SBZTName[System.Enum.GetName(typeof(SBZT), int.Parse(sbzt))];
         }
         /// <summary>
         /// 店铺状态
@@ -763,8 +754,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
             InitDPZTName();
             // Valid input is "0" to "4".
-            string retn = _DPZTName[System.Enum.GetName(typeof(DPZT), int.Parse(dpzt))];
-            return retn;
+            return _DPZTName[System.Enum.GetName(typeof(DPZT), int.Parse(dpzt))];
         }
 
         /// <summary>
@@ -825,8 +815,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
             InitDPZYZTName();
             // Valid input is "0" to "6".
-            string retn = _DPZYZTName[System.Enum.GetName(typeof(DPZYZT), int.Parse(dpzyzt))];
-            return retn;
+            return _DPZYZTName[System.Enum.GetName(typeof(DPZYZT), int.Parse(dpzyzt))];
         }
 
         /// <summary>
@@ -885,8 +874,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
             InitDPSYZTName();
             // Valid input is "0" to "5".
-            string retn = _DPSYZTName[System.Enum.GetName(typeof(DPSYZT), int.Parse(dpsyzt))];
-            return retn;
+            return _DPSYZTName[System.Enum.GetName(typeof(DPSYZT), int.Parse(dpsyzt))];
         }
 
         /// <summary>
@@ -940,8 +928,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
             InitSPZTName();
             // Valid input is "0" to "3".
-            string retn = _SPZTName[System.Enum.GetName(typeof(SPZT), int.Parse(spzt))];
-            return retn;
+            return _SPZTName[System.Enum.GetName(typeof(SPZT), int.Parse(spzt))];
         }
 
         /// <summary>
@@ -1002,8 +989,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
             InitSpxxName();
             // Valid input is "-1" to "5".
-            string retn = _typeSPXX_STATUSName[System.Enum.GetName(typeof(typeSPXX_STATUS), int.Parse(state))];
-            return retn;
+            return _typeSPXX_STATUSName[System.Enum.GetName(typeof(typeSPXX_STATUS), int.Parse(state))];
         }
 
         /// <summary>
@@ -1063,8 +1049,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
             InitLYZLJSFSName();
             // Valid input is "1" to "6".
-            string retn = _LYZLJSFSName[System.Enum.GetName(typeof(LYZLJSFS), int.Parse(lyzljsfs))];
-            return retn;
+            return _LYZLJSFSName[System.Enum.GetName(typeof(LYZLJSFS), int.Parse(lyzljsfs))];
         }
 
         /// <summary>
@@ -1131,8 +1116,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
             InitSpTypeName();
             // Valid input is "0" to "4".
-            string retn = _SpTypeName[System.Enum.GetName(typeof(SpType), int.Parse(stype))];
-            return retn;
+            return _SpTypeName[System.Enum.GetName(typeof(SpType), int.Parse(stype))];
         }
 
 
@@ -1192,8 +1176,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
             InittypeFKCXSNAME();
             // Valid input is "-2" to "2"; negative text parses normally.
-            string retn = _typeFKCXSNAME[System.Enum.GetName(typeof(typeFKCXS), int.Parse(stype))];
-            return retn;
+            return _typeFKCXSNAME[System.Enum.GetName(typeof(typeFKCXS), int.Parse(stype))];
         }
         /// <summary>
         /// 报修单状态
@@ -1236,13 +1219,13 @@ namespace BrireTo.Order.Manager.Manager_Base
         /// <summary>
         /// 报修单状态
         /// </summary>
-        public static string BXDZTNAME(BXDZT htlb)
+        public static string BXDZTNAME(BXDZT bxdzt)
         {
             string retn = "";
             InitBXDZTName();
             if (_BXDZTName != null && _BXDZTName.Count > 0)
             {
-                retn = _BXDZTName[System.Enum.GetName(typeof(BXDZT), htlb)];
+                retn = _BXDZTName[System.Enum.GetName(typeof(BXDZT), bxdzt)];
             }
             return retn;
         }
@@ -1309,8 +1292,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
             InitJsffTypeName();
             // Valid input is "1", "2", "4" or "5".
-            string retn = _JsffTypeName[System.Enum.GetName(typeof(JsffType), int.Parse(stype))];
-            return retn;
+            return _JsffTypeName[System.Enum.GetName(typeof(JsffType), int.Parse(stype))];
         }
 
         /// <summary>
@@ -1366,8 +1348,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
             InitWxdStatusTypeName();
             // Valid input is "0", "1", "4", "5" or "6".
-            string retn = _WxdStatusTypeName[System.Enum.GetName(typeof(WxdStatusType), int.Parse(stype))];
-            return retn;
+            return _WxdStatusTypeName[System.Enum.GetName(typeof(WxdStatusType), int.Parse(stype))];
         }
 
 
