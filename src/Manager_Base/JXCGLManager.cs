@@ -50,17 +50,17 @@ namespace BrireTo.Order.Manager.Manager_Base
         /// <returns></returns>
         public bool IsSubtmit(string tblname, string jlbh, string primary)
         {
-            bool resul = true;
+            bool result = true;
 
             string sql0 = "select 1 from " + tblname + " where status in(0,1) ";
 
             DataTable djRst = this.DataProvider.ExecuteTable(sql0 + " and " + primary + "=" + SqlLiteral(jlbh));
             if (djRst == null || djRst.Rows.Count == 0)
             {
-                resul = false;
+                result = false;
             }
 
-            return resul;
+            return result;
         }
 
         /// <summary>
@@ -72,17 +72,17 @@ namespace BrireTo.Order.Manager.Manager_Base
         /// <returns></returns>
         public bool IsSubtmit_WLDP(string tblname, string jlbh, string primary)
         {
-            bool resul = true;
+            bool result = true;
 
             string sql0 = "select 1 from " + tblname + " where status in(0,4) ";
 
             DataTable djRst = this.DataProvider.ExecuteTable(sql0 + " and " + primary + "=" + SqlLiteral(jlbh));
             if (djRst == null || djRst.Rows.Count == 0)
             {
-                resul = false;
+                result = false;
             }
 
-            return resul;
+            return result;
         }
 
         /// <summary>
@@ -94,17 +94,17 @@ namespace BrireTo.Order.Manager.Manager_Base
         /// <returns></returns>
         public bool IsSubtmit_DPHBJL(string tblname, string jlbh, string primary)
         {
-            bool resul = true;
+            bool result = true;
 
             string sql0 = "select 1 from " + tblname + " where status in(0,3) ";
 
             DataTable djRst = this.DataProvider.ExecuteTable(sql0 + " and " + primary + "=" + SqlLiteral(jlbh));
             if (djRst == null || djRst.Rows.Count == 0)
             {
-                resul = false;
+                result = false;
             }
 
-            return resul;
+            return result;
         }
 
         #region 更新单据
@@ -324,9 +324,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         {
             string sql = "select f.mdid FDBH,f.mdmc FDMC from b2c_mddy f";
             sql += " order by f.mdid";
-            DataTable dt = this.DataProvider.ExecuteTable(sql);
-            string appFlag = ConfigurationManager.AppSettings["testmodel"].ToUpper();
-            return dt;
+            return this.DataProvider.ExecuteTable(sql);
 
         }
 
@@ -337,10 +335,9 @@ namespace BrireTo.Order.Manager.Manager_Base
         /// <returns></returns>
         public DataTable Get_FDListInfo(List<string> storeCodeList)
         {
-            DataTable dt = null;
             if (storeCodeList == null || storeCodeList.Count == 0)
             {
-                return dt;
+                return null;
             }
             string fdbhList = String.Join(",", storeCodeList.Select(code => SqlLiteral(code)).ToArray());//将数组按逗号连接起来
 
@@ -353,9 +350,7 @@ namespace BrireTo.Order.Manager.Manager_Base
                 sql += " and  f.MDID in (" + fdbhList + ")";
             }
             sql += " order by F.MDID";
-            dt = this.DataProvider.ExecuteTable(sql);
-            string appFlag = ConfigurationManager.AppSettings["testmodel"].ToUpper();
-            return dt;
+            return this.DataProvider.ExecuteTable(sql);
 
         }
         /// <summary>
@@ -383,8 +378,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         public DataTable checkIdRequest(string addId)
         {
             string sql = "select 1 from YHQDEF WHERE YHQID = '" + SqlText(addId) + "' ";
-            DataTable dt = this.DataProvider.ExecuteTable(sql);
-            return dt;
+            return this.DataProvider.ExecuteTable(sql);
         }
 
 

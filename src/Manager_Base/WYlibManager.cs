@@ -630,7 +630,7 @@ namespace BrireTo.Order.Manager.Manager_Base
 
         #endregion
 
-        #region 根据房调行号得到销售大类代码
+        #region 根据分店编号得到销售大类代码
         public string Get_XSDDDMbyFDBH(string fdbhstr)
         {
             string retvalue = "";
@@ -844,19 +844,17 @@ namespace BrireTo.Order.Manager.Manager_Base
 
         private int GetCodeLengthByLevel(int level, string levelrule)
         {
-            string jbgz = levelrule;
-            int jb = level;
             int codelength = 0;
-            for (int i = 0; i <= jb; i++)
+            for (int i = 0; i <= level; i++)
             {
-                codelength += int.Parse(jbgz[i].ToString());
+                codelength += int.Parse(levelrule[i].ToString());
             }
             return codelength;
         }
 
         #endregion
 
-        #region 根据房调行号得到部门代码
+        #region 根据分店编号得到部门代码
         public string Get_BMDMbyFDBH(string fdbhstr)
         {
             string retvalue = "";

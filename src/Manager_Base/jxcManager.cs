@@ -31,7 +31,7 @@ namespace BrireTo.Order.Manager.Manager_Base
         }
 
         /// <summary>
-        /// 6.6 获取所有部门名称
+        /// 获取所有部门名称
         /// </summary>
         /// <param name="deptid">deptid：889201  </param>
         /// <param name="lstr">','</param>
@@ -160,7 +160,7 @@ namespace BrireTo.Order.Manager.Manager_Base
             return this.DataProvider.ExecuteTable(pageSize, pageIndex, strSql, null);
         }
         /// <summary>
-        /// 获取所有生物制品类型名
+        /// 获取所有销售大类名称
         /// </summary>
         /// <param name="xsddid">xsddid：889201  </param>
         /// <param name="lstr">','</param>
